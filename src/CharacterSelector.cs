@@ -69,6 +69,16 @@ public class CharacterSelector : MonoBehaviour {
 		iTween.ScaleTo(character.transform.GetChild(0).gameObject, new Vector3(zoomScale,zoomScale,zoomScale), 0.5f);
 	}
 
+	public void StartButton(){
+		if(P31Prefs.getInt("charLock" + charNumber) == 0){
+			GoogleIAB.purchaseProduct("unlock_char" + charNumber.ToString("00"));
+		}
+		else{
+			PlayerPrefs.SetInt("chosenChar", charNumber);
+			Application.LoadLevel("gameplay");
+		}
+	}
+
 	void OnTriggerExit(Collider other){
 		if(other.gameObject.layer == 19){
 			iTween.ScaleTo(other.transform.GetChild(0).gameObject, new Vector3(1,1,1), 0.5f);

@@ -47,6 +47,14 @@ public class Game : MonoBehaviour {
 		Time.timeScale = timeScale;
 	}
 
+	public void StartGame(){
+		started = true;
+		Player.controller.enabled = true;
+		Audio.manager.PlayTheme(true);
+		Audio.manager.PlaySteps(true);
+		StartCoroutine(Timer.manager.TimeCounter());
+	}
+
 	public void Dead(){
 		// Guards against a second death while already dead.
 		if(!Player.controller.isDead){
@@ -125,6 +133,8 @@ public class Game : MonoBehaviour {
 		PlayerPrefs.SetInt("randomNumberChosenByGod", (deadRate + Bank.newCoins)*18);
 		int races = P31Prefs.getInt("races");
 		P31Prefs.setInt("races",races + 1);
+		PlayerPrefs.SetInt("newTutorial", 1);
+		P31Prefs.setInt("tutorial", 1);
 	}
 
 	void CheckAchievements(){

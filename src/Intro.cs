@@ -2,6 +2,18 @@ using UnityEngine;
 
 public class Intro : MonoBehaviour
 {
+	private void Start()
+	{
+		PlayerPrefs.SetInt("bootCount", PlayerPrefs.GetInt("bootCount") + 1);
+		AdHandler.Initialize();
+		Invoke("LoadGameplay", 2f);
+	}
+
+	private void LoadGameplay()
+	{
+		Application.LoadLevel("gameplay");
+	}
+
 	private void Update()
 	{
 		//Detecta a tecla Escape

@@ -21,6 +21,7 @@ public class RateTheGame : MonoBehaviour {
 		title = LanguageDictionary.stringList["Do you like this game?"];
 		text = LanguageDictionary.stringList["Review it in the app store!"];
 		EtceteraAndroid.askForReviewNow(title, text, isAmazon);
+		RateCoins();
 	}
 
 	/// <summary>
