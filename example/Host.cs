@@ -113,12 +113,13 @@ public class Host
 		Engine.Send(go, method);
 	}
 
-	/// <summary>A contact with the runner, or between two objects; a name not in the scene is a fresh copy of that prefab at the runner.</summary>
+	/// <summary>A contact with the runner, or between two objects; a name not in the scene is taken from a fresh copy of the prefab that holds it, placed at the runner.</summary>
 	void Contact(string name, string otherName, bool enter)
 	{
 		GameObject runner = Player.controller.gameObject;
 		GameObject a = Find(name, false), b = otherName == null ? runner : Find(otherName, false);
-		if(a == null && prefabs.ContainsKey(name)) a = ((Transform)UnityEngine.Object.Instantiate(prefabs[name].transform, runner.transform.position, Quaternion.identity)).gameObject;
+		GameObject prefab = a == null ? prefabs.Values.FirstOrDefault(p => Named(p.transform, name) != null) : null;
+		if(prefab != null) a = Named((Transform)UnityEngine.Object.Instantiate(prefab.transform, runner.transform.position, Quaternion.identity), name).gameObject;
 		if(a == null || b == null)
 		{
 			Console.WriteLine("nothing to touch: " + (a == null ? name : otherName));
@@ -153,6 +154,11 @@ public class Host
 		Vector3 at = Player.controller != null && Player.controller.gameObject.inScene() ? Player.controller.transform.position : Vector3.zero;
 		return Engine.objects.Where(g => g.name == name && (inactiveToo || g.activeInHierarchy))
 			.OrderBy(g => g.activeInHierarchy ? 0 : 1).ThenBy(g => Distance(g.transform.position, at)).FirstOrDefault();
+	}
+
+	static Transform Named(Transform t, string name)
+	{
+		return t.gameObject.name == name ? t : t.Children().Select(c => Named(c, name)).FirstOrDefault(c => c != null);
 	}
 
 	static float Distance(Vector3 a, Vector3 b)
