@@ -148,11 +148,14 @@ public class Host
 		}
 	}
 
-	/// <summary>The active scene object of that name nearest the runner; with inactive ones too when asked.</summary>
-	public GameObject Find(string name, bool inactiveToo)
+	/// <summary>
+	/// The active scene object of that name nearest the runner; for a button, a hidden one too (a button
+	/// elsewhere may target it); for a contact, one whose collider is on.
+	/// </summary>
+	public GameObject Find(string name, bool button)
 	{
 		Vector3 at = Player.controller != null && Player.controller.gameObject.inScene() ? Player.controller.transform.position : Vector3.zero;
-		return Engine.objects.Where(g => g.name == name && (inactiveToo || g.activeInHierarchy))
+		return Engine.objects.Where(g => g.name == name && (button || (g.activeInHierarchy && (g.collider == null || g.collider.enabled))))
 			.OrderBy(g => g.activeInHierarchy ? 0 : 1).ThenBy(g => Distance(g.transform.position, at)).FirstOrDefault();
 	}
 
