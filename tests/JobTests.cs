@@ -100,14 +100,19 @@ public class JobTests
 		GameObject first = Engine.objects.First(g => g.name == "Track" && g.transform.position.z == 0);
 		play.Do("hit SectionEnd");
 		Assert.Equal(new[] { 30f, 60, 90, 120, 150 }, Sections());
-		Assert.Contains(first.transform, Level.manager.levelGarbage.Concat(Engine.objects.Where(g => g.activeInHierarchy).Select(g => g.transform)));
 		GameObject rival = play.Find("Rival");
 		play.Do("hit Rival GarbageCollector");
 		Assert.False(rival.activeSelf);
 		Assert.Contains(rival.transform, Level.manager.levelGarbage);
-		for(int i = 0; i < 20 && !rival.activeSelf; i++) play.Do("hit SectionEnd");
-		Assert.True(rival.activeSelf);
-		Assert.True(rival.transform.position.z > 150);
+		bool trackReused = false, rivalReused = false;
+		for(int i = 0; i < 30 && !(trackReused && rivalReused); i++)
+		{
+			play.Do("hit SectionEnd");
+			trackReused |= first.activeSelf && first.transform.position.z > 150;
+			rivalReused |= rival.activeSelf && rival.transform.position.z > 150;
+		}
+		Assert.True(trackReused);
+		Assert.True(rivalReused);
 	}
 
 	[Fact]
@@ -181,10 +186,10 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Game_over_saves_the_stats_sends_the_scores_and_shows_the_panel()
+	public void Game_over_saves_the_stats_sends_the_scores_shows_the_panel_and_ends_the_tutorial()
 	{
-		Play play = Play.Run();
-		play.Do("wait 3", "hit HurdleTop");
+		Play play = Play.Gameplay();
+		play.Do("tap Game StartGame", "wait 3", "hit HurdleTop");
 		string sent = play.Do("tap GetUpButton Skip");
 		Assert.Contains("play games: score 3 to YOUR_LEADERBOARD_ID_LONGEST_TIME", sent);
 		Assert.Equal(1, PlayerPrefs.GetInt("races"));
@@ -193,7 +198,10 @@ public class JobTests
 		play.Do("wait 1.1");
 		Assert.Equal("\"0:03\"", play.Screen("GameOverPanel/FinalScore"));
 		Assert.Equal("\"BEST: 0:03\"", play.Screen("GameOverPanel/BestScore"));
+		Assert.Equal(new[] { 1, 1 }, new[] { PlayerPrefs.GetInt("newTutorial"), PlayerPrefs.GetInt("tutorial") });
 		Assert.Contains("scene: gameplay", play.Do("key Escape"));
+		Assert.Equal(0, Level.manager.tutorial);
+		Assert.NotNull(play.Find("Hurdle"));
 	}
 
 	[Fact]
