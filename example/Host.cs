@@ -116,8 +116,13 @@ public class Host
 	/// <summary>A contact with the runner, or between two objects; a name not in the scene is taken from a fresh copy of the prefab that holds it, placed at the runner.</summary>
 	void Contact(string name, string otherName, bool enter)
 	{
-		GameObject runner = Player.controller.gameObject;
+		GameObject runner = Player.controller != null && Player.controller.gameObject.inScene() ? Player.controller.gameObject : null;
 		GameObject a = Find(name, false), b = otherName == null ? runner : Find(otherName, false);
+		if(runner == null)
+		{
+			Console.WriteLine("nothing to touch: no runner in this scene");
+			return;
+		}
 		GameObject prefab = a == null ? prefabs.Values.FirstOrDefault(p => Named(p.transform, name) != null) : null;
 		if(prefab != null) a = Named((Transform)UnityEngine.Object.Instantiate(prefab.transform, runner.transform.position, Quaternion.identity), name).gameObject;
 		if(a == null || b == null)
