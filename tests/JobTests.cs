@@ -202,6 +202,7 @@ public class JobTests
 		Assert.Contains("scene: gameplay", play.Do("key Escape"));
 		Assert.Equal(0, Level.manager.tutorial);
 		Assert.NotNull(play.Find("Hurdle"));
+		Assert.NotNull(play.Find("Rival"));
 	}
 
 	[Fact]

@@ -81,6 +81,20 @@ public class RuleTests
 	}
 
 	[Fact]
+	public void Interstitial_follows_game_overs_from_the_second_scene_load_unless_ads_are_removed()
+	{
+		foreach(int removed in new[] { 0, 1 })
+		{
+			Play play = Play.Gameplay(() => PlayerPrefs.SetInt("remove_ads", removed));
+			string first = play.Do("tap Game StartGame", "hit HurdleTop", "tap GetUpButton Skip", "wait 1.1", "key Escape");
+			Assert.DoesNotContain("ad: interstitial", first);
+			string later = "";
+			for(int i = 0; i < 6; i++) later += play.Do("tap Game StartGame", "hit HurdleTop", "tap GetUpButton Skip", "wait 1.1", "key Escape");
+			Assert.Equal(removed == 0, later.Contains("ad: interstitial"));
+		}
+	}
+
+	[Fact]
 	public void Free_coins_button_tells_the_time_to_the_next_gift_in_its_unit_and_hides_without_one()
 	{
 		Play play = NoLives();
