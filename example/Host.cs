@@ -116,13 +116,13 @@ public class Host
 	/// <summary>A contact with the runner, or between two objects; a name not in the scene is taken from a fresh copy of the prefab that holds it, placed at the runner.</summary>
 	void Contact(string name, string otherName, bool enter)
 	{
-		GameObject runner = Player.controller != null && Player.controller.gameObject.inScene() ? Player.controller.gameObject : null;
-		GameObject a = Find(name, false), b = otherName == null ? runner : Find(otherName, false);
-		if(runner == null)
+		if(Runner() == null)
 		{
 			Console.WriteLine("nothing to touch: no runner in this scene");
 			return;
 		}
+		GameObject runner = Runner().gameObject;
+		GameObject a = Find(name, false), b = otherName == null ? runner : Find(otherName, false);
 		GameObject prefab = a == null ? prefabs.Values.FirstOrDefault(p => Named(p.transform, name) != null) : null;
 		if(prefab != null) a = Named((Transform)UnityEngine.Object.Instantiate(prefab.transform, runner.transform.position, Quaternion.identity), name).gameObject;
 		if(a == null || b == null)
@@ -159,9 +159,15 @@ public class Host
 	/// </summary>
 	public GameObject Find(string name, bool button)
 	{
-		Vector3 at = Player.controller != null && Player.controller.gameObject.inScene() ? Player.controller.transform.position : Vector3.zero;
+		Vector3 at = Runner() != null ? Runner().transform.position : Vector3.zero;
 		return Engine.objects.Where(g => g.name == name && (button || (g.activeInHierarchy && (g.collider == null || g.collider.enabled))))
 			.OrderBy(g => g.activeInHierarchy ? 0 : 1).ThenBy(g => Distance(g.transform.position, at)).FirstOrDefault();
+	}
+
+	/// <summary>The runner of this scene; Player.controller stays set from an earlier one.</summary>
+	static Player Runner()
+	{
+		return Player.controller != null && Player.controller.gameObject.inScene() ? Player.controller : null;
 	}
 
 	static Transform Named(Transform t, string name)
@@ -182,8 +188,8 @@ public class Host
 		{
 			foreach(Transform child in canvas.transform.Children()) Print(child, "");
 		}
-		Player p = Player.controller;
-		if(p != null && p.gameObject.inScene())
+		Player p = Runner();
+		if(p != null)
 		{
 			Console.WriteLine("runner: " + p.currentCharacter.gameObject.name + " at " + p.transform.position + " dead " + p.isDead + " god " + p.god + " animation " + p.animator.lastTrigger);
 		}
@@ -215,26 +221,21 @@ public class Host
 		return go;
 	}
 
-	static T Add<T>(GameObject go) where T : Component, new()
-	{
-		return go.AddComponent<T>();
-	}
-
 	static Collider Trigger(GameObject go)
 	{
-		Collider c = Add<Collider>(go);
+		Collider c = go.AddComponent<Collider>();
 		c.isTrigger = true;
 		return c;
 	}
 
 	static Text Label(string name, GameObject parent, bool active = true)
 	{
-		return Add<Text>(Make(name, parent, 5, "Untagged", active));
+		return Make(name, parent, 5, "Untagged", active).AddComponent<Text>();
 	}
 
 	static Image Picture(string name, GameObject parent, string sprite, bool active = true)
 	{
-		Image image = Add<Image>(Make(name, parent, 5, "Untagged", active));
+		Image image = Make(name, parent, 5, "Untagged", active).AddComponent<Image>();
 		image.sprite = new Sprite(sprite);
 		return image;
 	}
@@ -263,122 +264,122 @@ public class Host
 	{
 		prefabs.Clear();
 		canvas = null;
-		Add<Intro>(Make("Intro"));
+		Make("Intro").AddComponent<Intro>();
 	}
 
 	void BuildGameplay()
 	{
 		prefabs.Clear();
-		Game game = Add<Game>(Make("Game"));
-		Add<LanguageDictionary>(Make("LanguageDictionary"));
-		Add<AdHandler>(Make("AdHandler"));
-		Add<IAPRetriever>(Make("IAPRetriever"));
-		Audio audio = Add<Audio>(Make("Audio"));
+		Game game = Make("Game").AddComponent<Game>();
+		Make("LanguageDictionary").AddComponent<LanguageDictionary>();
+		Make("AdHandler").AddComponent<AdHandler>();
+		Make("IAPRetriever").AddComponent<IAPRetriever>();
+		Audio audio = Make("Audio").AddComponent<Audio>();
 		foreach(string source in new[] { "theme", "steps", "deathAudio", "pewDeath", "gameOver", "moedas", "flyKick", "scream", "zombie", "water", "flash", "levelUp" })
 		{
-			typeof(Audio).GetField(source).SetValue(audio, Add<AudioSource>(audio.gameObject));
+			typeof(Audio).GetField(source).SetValue(audio, audio.gameObject.AddComponent<AudioSource>());
 		}
 		audio.death = new AudioClip("death");
 		audio.waterSplash = new AudioClip("water splash");
-		Gift gift = Add<Gift>(Make("Gift"));
-		FirstAlerts firstAlerts = Add<FirstAlerts>(Make("FirstAlerts"));
-		Menu menu = Add<Menu>(Make("Menu"));
+		Gift gift = Make("Gift").AddComponent<Gift>();
+		FirstAlerts firstAlerts = Make("FirstAlerts").AddComponent<FirstAlerts>();
+		Menu menu = Make("Menu").AddComponent<Menu>();
 		menu.everyplay = Make("Everyplay", null, 0, "Untagged", false);
 
 		// The runner: the Player script waits, disabled, for the run to start.
 		GameObject runner = Make("Player", null, 8, "Player");
 		Make("Shield", runner, 0, "Untagged", false);
-		Player player = Add<Player>(runner);
+		Player player = runner.AddComponent<Player>();
 		player.enabled = false;
-		Add<PlayerCollider>(runner);
-		Add<Rigidbody>(runner);
-		Add<CapsuleCollider>(runner);
-		Add<AudioSource>(runner);
+		runner.AddComponent<PlayerCollider>();
+		runner.AddComponent<Rigidbody>();
+		runner.AddComponent<CapsuleCollider>();
+		runner.AddComponent<AudioSource>();
 		player.character = new Transform[Game.charNames.Length];
 		player.animatorController = new RuntimeAnimatorController[Game.charNames.Length];
 		for(int i = 0; i < Game.charNames.Length; i++)
 		{
 			GameObject model = Make(Game.charNames[i]);
-			Add<Animator>(model);
+			model.AddComponent<Animator>();
 			player.character[i] = Prefab(model);
 			player.animatorController[i] = new RuntimeAnimatorController("runner " + i);
 		}
 		player.jumpAudio = new[] { new AudioClip("pew jump") };
-		player.dust = Add<ParticleSystem>(Make("Dust")).transform;
-		player.waterSplash = Add<ParticleSystem>(Make("RunnerSplash")).transform;
+		player.dust = Make("Dust").AddComponent<ParticleSystem>().transform;
+		player.waterSplash = Make("RunnerSplash").AddComponent<ParticleSystem>().transform;
 
-		Level level = Add<Level>(Make("Level"));
+		Level level = Make("Level").AddComponent<Level>();
 		BuildLevel(level);
 
-		Follow follow = Add<Follow>(Make("Main Camera"));
+		Follow follow = Make("Main Camera").AddComponent<Follow>();
 		follow.followX = follow.followY = follow.followZ = follow.lookAtXZ = true;
 		follow.distanceY = 3;
 		follow.distanceZ = -8;
 		Trigger(Make("GarbageCollector")).gameObject.AddComponent<GarbageCollector>();
-		game.waterSplash = new[] { Add<ParticleSystem>(Make("Splash0")).transform, Add<ParticleSystem>(Make("Splash1")).transform };
+		game.waterSplash = new[] { Make("Splash0").AddComponent<ParticleSystem>().transform, Make("Splash1").AddComponent<ParticleSystem>().transform };
 
 		canvas = Make("Canvas", null, 5);
 		GameObject hud = Make("HUD", canvas, 5);
-		Add<Animator>(hud);
-		Add<Bank>(Label("Bank", hud).gameObject);
-		Add<Life>(Label("Life", hud).gameObject);
-		Add<Timer>(Label("Timer", hud).gameObject);
-		Add<Energy>(Picture("Energy", hud, "energy").gameObject);
-		Add<Special>(Make("Special", hud, 5));
+		hud.AddComponent<Animator>();
+		Label("Bank", hud).gameObject.AddComponent<Bank>();
+		Label("Life", hud).gameObject.AddComponent<Life>();
+		Label("Timer", hud).gameObject.AddComponent<Timer>();
+		Picture("Energy", hud, "energy").gameObject.AddComponent<Energy>();
+		Make("Special", hud, 5).AddComponent<Special>();
 		Image pauseButton = Picture("PauseButton", hud, "pause");
-		Pause pause = Add<Pause>(pauseButton.gameObject);
+		Pause pause = pauseButton.gameObject.AddComponent<Pause>();
 		pause.pausePanel = Make("PausePanel", canvas, 5, "Untagged", false);
 		pause.pauseCountdown = Label("PauseCountdown", pause.pausePanel);
 		Image flash = Picture("Flash", canvas, "flash");
 		flash.enabled = false;
-		Add<Animator>(flash.gameObject);
+		flash.gameObject.AddComponent<Animator>();
 
 		Image getUpImage = Picture("GetUpButton", canvas, "get up", false);
-		GetUpButton getUp = Add<GetUpButton>(getUpImage.gameObject);
+		GetUpButton getUp = getUpImage.gameObject.AddComponent<GetUpButton>();
 		getUp.getUpImage = getUpImage;
 		getUp.countdown = Label("Countdown", getUp.gameObject);
 		getUp.buttonSprite = new[] { new Sprite("get up"), new Sprite("watch video") };
 
 		GameObject gameOver = Make("GameOverPanel", canvas, 5, "Untagged", false);
-		GameOver gameOverScript = Add<GameOver>(gameOver);
+		GameOver gameOverScript = gameOver.AddComponent<GameOver>();
 		game.finalScore = Label("FinalScore", gameOver);
 		game.bestScore = Label("BestScore", gameOver);
 		game.gameOverBank = Picture("GameOverBank", gameOver, "coins", false).gameObject;
 		gift.giftButton = Picture("GiftButton", gameOver, "gift", false).gameObject;
 		Image freeCoinsImage = Picture("FreeCoinsButton", gameOver, "video");
-		FreeCoinsButton freeCoins = Add<FreeCoinsButton>(freeCoinsImage.gameObject);
+		FreeCoinsButton freeCoins = freeCoinsImage.gameObject.AddComponent<FreeCoinsButton>();
 		freeCoins.freecoinsButton = freeCoins.gameObject;
 		freeCoins.freeCoinsImage = freeCoinsImage;
 		freeCoins.freeCoinsText = Label("FreeCoinsText", freeCoins.gameObject);
 		gift.freeCoinsButton = freeCoins.gameObject;
 		gift.rouletteButton = Label("RouletteButton", gameOver).gameObject;
-		Add<Roulette>(gift.rouletteButton);
-		Add<GameButton>(Picture("GameButton", gameOver, "leaderboards").gameObject);
+		gift.rouletteButton.AddComponent<Roulette>();
+		Picture("GameButton", gameOver, "leaderboards").gameObject.AddComponent<GameButton>();
 
 		GameObject options = Make("Options", canvas, 5, "Untagged", false);
-		Add<Options>(options);
+		options.AddComponent<Options>();
 		gameOverScript.options = options;
-		MusicButton music = Add<MusicButton>(Picture("MusicButton", options, "music on").gameObject);
+		MusicButton music = Picture("MusicButton", options, "music on").gameObject.AddComponent<MusicButton>();
 		music.musicButtonSprite = new[] { new Sprite("music on"), new Sprite("music off") };
 		Image loginBack = Picture("LoginGoogle", options, "green");
-		LoginGoogle login = Add<LoginGoogle>(loginBack.gameObject);
+		LoginGoogle login = loginBack.gameObject.AddComponent<LoginGoogle>();
 		login.loginBack = loginBack;
 		login.loginText = Label("LoginText", login.gameObject);
 		login.red = new Sprite("red");
 		login.green = new Sprite("green");
-		Add<ResetButton>(Picture("ResetButton", options, "reset").gameObject);
-		OnEnableDisable onEnableDisable = Add<OnEnableDisable>(Make("OptionsOpened", options, 5));
+		Picture("ResetButton", options, "reset").gameObject.AddComponent<ResetButton>();
+		OnEnableDisable onEnableDisable = Make("OptionsOpened", options, 5).AddComponent<OnEnableDisable>();
 
 		GameObject rate = Make("RatePanel", canvas, 5, "Untagged", false);
-		RateTheGame rateTheGame = Add<RateTheGame>(rate);
+		RateTheGame rateTheGame = rate.AddComponent<RateTheGame>();
 		rateTheGame.starStatus = new[] { new Sprite("star off"), new Sprite("star on") };
 		rateTheGame.starImage = Enumerable.Range(0, 5).Select(i => Picture("Star" + i, rate, "star off")).ToArray();
 		onEnableDisable.target = rate;
 
 		GameObject store = Make("Store", canvas, 5);
-		CharacterSelector selector = Add<CharacterSelector>(store);
+		CharacterSelector selector = store.AddComponent<CharacterSelector>();
 		Trigger(store);
-		Add<AudioSource>(store);
+		store.AddComponent<AudioSource>();
 		selector.charName = Label("CharName", store);
 		selector.charDescription = Label("CharDescription", store);
 		selector.charPrice = Label("CharPrice", store);
@@ -390,12 +391,12 @@ public class Host
 		for(int i = 0; i < Game.charNames.Length; i++)
 		{
 			GameObject podium = Make("Podium" + i, store, 19);
-			CharDetails details = Add<CharDetails>(podium);
+			CharDetails details = podium.AddComponent<CharDetails>();
 			details.number = i;
 			details.description = "Runner number " + i + ".";
-			Add<Animator>(podium);
-			Add<AudioSource>(podium);
-			Add<Collider>(podium);
+			podium.AddComponent<Animator>();
+			podium.AddComponent<AudioSource>();
+			podium.AddComponent<Collider>();
 			Make("Model", podium, 19);
 			podium.transform.localPosition = new Vector3(3 * i, 0, 0);
 		}
@@ -416,7 +417,7 @@ public class Host
 		level.trackLayout = tracks.Select(tag =>
 		{
 			GameObject track = Make("Track", null, 0, tag);
-			Add<Renderer>(track);
+			track.AddComponent<Renderer>();
 			if(tag == "trackF") Trigger(Make("Pond", track, 16));
 			if(tag == "trackE") Trigger(Make("Stream", track, 17));
 			return Prefab(track);
@@ -435,31 +436,31 @@ public class Host
 		for(int i = 0; i < 2; i++)
 		{
 			GameObject obstacle = Make(i == 0 ? "Hurdle" : "Barrier", null, 9, "obstacle" + i);
-			Add<Collider>(obstacle);
+			obstacle.AddComponent<Collider>();
 			Trigger(Make(i == 0 ? "HurdleTop" : "BarrierFront", obstacle, i == 0 ? 12 : 13));
 			level.obstacle[i] = Prefab(obstacle);
 		}
 		level.animal = Themes(i =>
 		{
 			GameObject animal = Make("Animal", null, 18, "animal");
-			Add<Animator>(animal);
-			Add<AudioSource>(animal);
-			Add<Rigidbody>(animal);
-			Add<Collider>(animal);
-			Add<Animal>(animal);
+			animal.AddComponent<Animator>();
+			animal.AddComponent<AudioSource>();
+			animal.AddComponent<Rigidbody>();
+			animal.AddComponent<Collider>();
+			animal.AddComponent<Animal>();
 			return Prefab(animal);
 		});
 
 		GameObject waterBoy = Make("WaterBoy", null, 14, "waterboy");
-		Add<Rigidbody>(waterBoy);
-		Add<Collider>(waterBoy);
+		waterBoy.AddComponent<Rigidbody>();
+		waterBoy.AddComponent<Collider>();
 		GameObject model = Make("WaterBoyModel", waterBoy);
-		Add<Animator>(model);
+		model.AddComponent<Animator>();
 		GameObject spine = Make("Spine", Make("Armature", model));
 		Make("Head", spine);
 		Trigger(Make("Water", Make("Hand", spine), 4));
-		Add<WaterBoyCollider>(Trigger(Make("WaterBoySense", waterBoy)).gameObject);
-		Add<WaterBoy>(waterBoy);
+		Trigger(Make("WaterBoySense", waterBoy)).gameObject.AddComponent<WaterBoyCollider>();
+		waterBoy.AddComponent<WaterBoy>();
 		level.waterBoy = Prefab(waterBoy);
 
 		GameObject photographer = Make("Photographer", null, 0, "photographer");
@@ -467,15 +468,15 @@ public class Host
 		Trigger(Make("FlashTrigger", photographer, 28));
 		GameObject photoTrigger = Make("PhotoTrigger", photographer, 27);
 		Trigger(photoTrigger);
-		Add<Photographer>(photoTrigger).body = body.transform;
+		photoTrigger.AddComponent<Photographer>().body = body.transform;
 		level.photographer = Prefab(photographer);
 
 		GameObject rival = Make("Rival", null, 14, "npc");
-		Add<Rigidbody>(rival);
-		Add<CapsuleCollider>(rival);
-		Add<AudioSource>(rival);
-		Add<NPCCollider>(Trigger(Make("RivalSense", rival)).gameObject);
-		Add<NPC>(rival);
+		rival.AddComponent<Rigidbody>();
+		rival.AddComponent<CapsuleCollider>();
+		rival.AddComponent<AudioSource>();
+		Trigger(Make("RivalSense", rival)).gameObject.AddComponent<NPCCollider>();
+		rival.AddComponent<NPC>();
 		level.npc = Prefab(rival);
 
 		GameObject coins = Make("Coins");

@@ -7,9 +7,9 @@ using Xunit;
 /// <summary>One short test for each job of the game, driven with the example's event lines.</summary>
 public class JobTests
 {
-	public static float[] Sections()
+	static float[] Sections()
 	{
-		return Engine.objects.Where(g => g.name == "Track" && g.activeInHierarchy).Select(g => g.transform.position.z).OrderBy(z => z).ToArray();
+		return Play.Sections().Select(g => g.transform.position.z).ToArray();
 	}
 
 	[Fact]
@@ -173,11 +173,7 @@ public class JobTests
 		Assert.True(Player.controller.god);
 		Assert.Equal(0, Life.balance);
 		Assert.True(Energy.size.y >= 0.75f);
-		play = Play.Run(() =>
-		{
-			PlayerPrefs.SetInt("races", 1);
-			PlayerPrefs.SetInt("orientationAlert", 1);
-		});
+		play = Play.NoLives();
 		play.Do("hit HurdleTop");
 		Assert.Equal("[watch video]", play.Screen("GetUpButton"));
 		Assert.Contains("dialog: You have no extra lives", play.Do("tap GetUpButton GetUp"));

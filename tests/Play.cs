@@ -1,10 +1,10 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Reflection.Emit;
 using UnityEngine;
-using UnityEngine.UI;
 using Xunit;
 
 // Engine state is static: the tests run one at a time.
@@ -49,6 +49,22 @@ public class Play
 		return play;
 	}
 
+	/// <summary>A run of a player with no lives left, past the first race and its landscape alert.</summary>
+	public static Play NoLives()
+	{
+		return Run(() =>
+		{
+			PlayerPrefs.SetInt("races", 1);
+			PlayerPrefs.SetInt("orientationAlert", 1);
+		});
+	}
+
+	/// <summary>The active course sections, nearest first.</summary>
+	public static IEnumerable<GameObject> Sections()
+	{
+		return Engine.objects.Where(g => g.name == "Track" && g.activeInHierarchy).OrderBy(g => g.transform.position.z);
+	}
+
 	/// <summary>Carries out the lines and returns what they printed; no script may throw.</summary>
 	public string Do(params string[] lines)
 	{
@@ -74,11 +90,6 @@ public class Play
 	public GameObject Find(string name)
 	{
 		return host.Find(name, true);
-	}
-
-	public T Get<T>(string name) where T : Component
-	{
-		return Find(name).GetComponent<T>();
 	}
 
 	static void Fresh(Assembly assembly)

@@ -7,15 +7,6 @@ using Xunit;
 /// <summary>The rules, branches and error paths that the jobs rest on, a part at a time.</summary>
 public class RuleTests
 {
-	static Play NoLives()
-	{
-		return Play.Run(() =>
-		{
-			PlayerPrefs.SetInt("races", 1);
-			PlayerPrefs.SetInt("orientationAlert", 1);
-		});
-	}
-
 	static GameObject Await(Play play, string name)
 	{
 		for(int i = 0; i < 40 && play.Find(name) == null; i++) play.Do("hit SectionEnd");
@@ -97,7 +88,7 @@ public class RuleTests
 	[Fact]
 	public void Free_coins_button_tells_the_time_to_the_next_gift_in_its_unit_and_hides_without_one()
 	{
-		Play play = NoLives();
+		Play play = Play.NoLives();
 		PlayerPrefs.SetInt("timeRecords", 47);
 		PlayerPrefs.SetInt("firstNotification", 1);
 		play.Do("hit HurdleTop", "tap GetUpButton Skip", "wait 1.1");
@@ -149,7 +140,7 @@ public class RuleTests
 
 	static IEnumerable<string> Tracks()
 	{
-		return Engine.objects.Where(g => g.name == "Track" && g.activeInHierarchy).OrderBy(g => g.transform.position.z).Select(g => g.tag);
+		return Play.Sections().Select(g => g.tag);
 	}
 
 	[Fact]
@@ -236,15 +227,15 @@ public class RuleTests
 	[Fact]
 	public void Get_up_without_lives_ends_the_run_on_giving_up_on_the_countdown_or_after_one_video()
 	{
-		Play play = NoLives();
+		Play play = Play.NoLives();
 		play.Do("hit HurdleTop", "tap GetUpButton GetUp", "alert GIVE UP", "wait 1.1");
 		Assert.True(play.Find("GameOverPanel").activeSelf);
-		play = NoLives();
+		play = Play.NoLives();
 		play.Do("hit HurdleTop", "wait 4.9");
 		Assert.False(play.Find("GameOverPanel").activeSelf);
 		play.Do("wait 1.3");
 		Assert.True(play.Find("GameOverPanel").activeSelf);
-		play = NoLives();
+		play = Play.NoLives();
 		play.Do("hit HurdleTop", "tap GetUpButton GetUp", "alert YES", "wait 2", "hit HurdleTop", "wait 1.1");
 		Assert.False(play.Find("GetUpButton").activeSelf);
 		Assert.True(play.Find("GameOverPanel").activeSelf);
