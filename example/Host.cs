@@ -11,7 +11,7 @@ using Prime31;
 public class Host
 {
 	string prefsFile;
-	Dictionary<string, GameObject> prefabs = new Dictionary<string, GameObject>();
+	List<GameObject> prefabs = new List<GameObject>();
 	GameObject canvas;
 
 	public static void Main(string[] args)
@@ -123,7 +123,7 @@ public class Host
 		}
 		GameObject runner = Runner().gameObject;
 		GameObject a = Find(name, false), b = otherName == null ? runner : Find(otherName, false);
-		GameObject prefab = a == null ? prefabs.Values.FirstOrDefault(p => Named(p.transform, name) != null) : null;
+		GameObject prefab = a == null ? prefabs.FirstOrDefault(p => Named(p.transform, name) != null) : null;
 		if(prefab != null) a = Named((Transform)UnityEngine.Object.Instantiate(prefab.transform, runner.transform.position, Quaternion.identity), name).gameObject;
 		if(a == null || b == null)
 		{
@@ -154,13 +154,13 @@ public class Host
 	}
 
 	/// <summary>
-	/// The active scene object of that name nearest the runner; for a button, a hidden one too (a button
-	/// elsewhere may target it); for a contact, one whose collider is on.
+	/// The active scene object of that name nearest the runner; for a button, a hidden one too unless it is
+	/// a picture (a button elsewhere may target it); for a contact, one whose collider is on.
 	/// </summary>
 	public GameObject Find(string name, bool button)
 	{
 		Vector3 at = Runner() != null ? Runner().transform.position : Vector3.zero;
-		return Engine.objects.Where(g => g.name == name && (button || (g.activeInHierarchy && (g.collider == null || g.collider.enabled))))
+		return Engine.objects.Where(g => g.name == name && (button ? g.activeInHierarchy || g.GetComponent<Image>() == null : (g.activeInHierarchy && (g.collider == null || g.collider.enabled))))
 			.OrderBy(g => g.activeInHierarchy ? 0 : 1).ThenBy(g => Distance(g.transform.position, at)).FirstOrDefault();
 	}
 
@@ -244,7 +244,7 @@ public class Host
 	Transform Prefab(GameObject go)
 	{
 		Engine.Prefab(go);
-		prefabs[go.name] = go;
+		prefabs.Add(go);
 		return go.transform;
 	}
 
@@ -326,7 +326,7 @@ public class Host
 		Label("Timer", hud).gameObject.AddComponent<Timer>();
 		Picture("Energy", hud, "energy").gameObject.AddComponent<Energy>();
 		Make("Special", hud, 5).AddComponent<Special>();
-		Image pauseButton = Picture("PauseButton", hud, "pause");
+		Image pauseButton = Picture("PauseButton", hud, "pause", false);
 		Pause pause = pauseButton.gameObject.AddComponent<Pause>();
 		pause.pausePanel = Make("PausePanel", canvas, 5, "Untagged", false);
 		pause.pauseCountdown = Label("PauseCountdown", pause.pausePanel);
@@ -435,7 +435,8 @@ public class Host
 		level.obstacle = new Transform[2];
 		for(int i = 0; i < 2; i++)
 		{
-			GameObject obstacle = Make(i == 0 ? "Hurdle" : "Barrier", null, 9, "obstacle" + i);
+			GameObject obstacle = Make(i == 0 ? "Hurdle" : "Barrier", null, 24 + i, "obstacle" + i);
+			obstacle.AddComponent<Rigidbody>();
 			obstacle.AddComponent<Collider>();
 			Trigger(Make(i == 0 ? "HurdleTop" : "BarrierFront", obstacle, i == 0 ? 12 : 13));
 			level.obstacle[i] = Prefab(obstacle);

@@ -29,7 +29,7 @@ public class Bank : MonoBehaviour {
 
 	/// <summary>
 	/// The first call, from Start, shows the balance silently; every later call plays the coin
-	/// sound. newCoins tracks this session's gain.
+	/// sound. newCoins tracks the gain since the last SaveStats.
 	/// </summary>
 	public void ChangeBalance(int quantity){
 		balance += quantity;

@@ -20,6 +20,7 @@ public class Energy : MonoBehaviour {
 			size.y -= Time.deltaTime / fullTime;
 			if(size.y <= 0){
 				size.y = 0;
+				Game.death = 0;
 				Game.manager.Dead();
 			}
 			transform.localScale = size;

@@ -53,6 +53,7 @@ public class Game : MonoBehaviour {
 		Audio.manager.PlayTheme(true);
 		Audio.manager.PlaySteps(true);
 		StartCoroutine(Timer.manager.TimeCounter());
+		pauseButton.SetActive(true);
 	}
 
 	public void Dead(){
@@ -99,10 +100,10 @@ public class Game : MonoBehaviour {
 		Invoke("ShowGameOver", 1);
 		SaveStats();
 		// Example: 125.4 seconds shows as 2:05.
-		string score = string.Format("{0:0}:{1:00}", Mathf.Floor(Timer.secondsCount / 60), Timer.secondsCount % 60);
+		string score = string.Format("{0:0}:{1:00}", Mathf.Floor(Timer.secondsCount / 60), Mathf.Floor(Timer.secondsCount % 60));
 		finalScore.text = score;
 		float bestRaceTime = P31Prefs.getFloat("bestTime");
-		string bestTime = string.Format("{0:0}:{1:00}", Mathf.Floor(bestRaceTime / 60), bestRaceTime % 60);
+		string bestTime = string.Format("{0:0}:{1:00}", Mathf.Floor(bestRaceTime / 60), Mathf.Floor(bestRaceTime % 60));
 		bestScore.text = LanguageDictionary.stringList["BEST: "] + bestTime;
 		CheckAchievements();
 	}
@@ -135,6 +136,7 @@ public class Game : MonoBehaviour {
 		P31Prefs.setInt("races",races + 1);
 		PlayerPrefs.SetInt("newTutorial", 1);
 		P31Prefs.setInt("tutorial", 1);
+		Bank.newCoins = 0;
 	}
 
 	void CheckAchievements(){

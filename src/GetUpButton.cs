@@ -19,6 +19,7 @@ public class GetUpButton : MonoBehaviour {
 		EtceteraAndroidManager.alertCancelledEvent += alertCancelledEvent;
 
 		time = 5;
+		canCount = true;
 
 		int sprite = 0;
 		//if the player has energy, sprite is neutral

@@ -214,7 +214,7 @@ public class LanguageDictionary: MonoBehaviour
 			stringList.Add (" MINUTE", " MINUTO");
 			stringList.Add (" MINUTES", " MINUTOS");
 			stringList.Add (" HOUR", " HORA");
-			stringList.Add (" HOURS", "HORAS");
+			stringList.Add (" HOURS", " HORAS");
 			stringList.Add (" FOR GIFT!", " PARA EL REGALO!");
 		}
 
@@ -275,7 +275,7 @@ public class LanguageDictionary: MonoBehaviour
 			stringList.Add (" MINUTE", " MINUTO");
 			stringList.Add (" MINUTES", " MINUTOS");
 			stringList.Add (" HOUR", " HORA");
-			stringList.Add (" HOURS", "HORAS");
+			stringList.Add (" HOURS", " HORAS");
 			stringList.Add (" FOR GIFT!", " PARA O PRESENTE!");
 		}
 		if(lang == SystemLanguage.French)
@@ -312,7 +312,7 @@ public class LanguageDictionary: MonoBehaviour
 			stringList.Add ("BEST: ", "MEILLEUR: ");
 			stringList.Add ("TIME", "TEMPS");
 			stringList.Add ("ROULETTE TIME!", "ROULETTE TEMPS!");
-			stringList.Add ("", "MANQUANT");
+			stringList.Add ("", "MANQUANT ");
 			stringList.Add (" COINS TO GO!", " PIECES!");
 			stringList.Add (" UNLOCKED!", " DEBLOQUE!");
 			stringList.Add ("RATE THE GAME!", "AIMEZ-VOUS CE JEU?");
@@ -374,7 +374,7 @@ public class LanguageDictionary: MonoBehaviour
 			stringList.Add ("BEST: ", "MIGLIORE: ");
 			stringList.Add ("TIME", "TEMPO");
 			stringList.Add ("ROULETTE TIME!", "ROULETTE!");
-			stringList.Add ("", "MANCANO");
+			stringList.Add ("", "MANCANO ");
 			stringList.Add (" COINS TO GO!", " MONETE!");
 			stringList.Add (" UNLOCKED!", " SBLOCCATO!");
 			stringList.Add ("RATE THE GAME!", "TI PIACE IL GIOCO?");

@@ -626,19 +626,19 @@ public class Level : MonoBehaviour
 		int randomNPC = Random.Range(0,5);
 		if(randomNPC > levelMinimum)
 		{
-			// The NPC never reuses the previous position index. npcPosition is {0, 2, -2}, so the
-			// index checks against 2 and -2 below compare indices rather than x values.
+			// The NPC never reuses the previous position index. npcPosition is {0, 2, -2}; style 2
+			// has no x 2 lane and style 3 no x -2.
 			while(randomNPCposition == lastNPCposition)
 			{
 				randomNPCposition = Random.Range(0,3);
 			}
 		
-			while(trackStyle == 2 && randomNPCposition == 2)
+			while(trackStyle == 2 && npcPosition[randomNPCposition] == 2)
 			{
 				randomNPCposition = Random.Range(0,3);
 			}
 			
-			while(trackStyle == 3 && randomNPCposition == -2)
+			while(trackStyle == 3 && npcPosition[randomNPCposition] == -2)
 			{
 				randomNPCposition = Random.Range(0,3);
 			}
@@ -660,9 +660,9 @@ public class Level : MonoBehaviour
 				{
 					if(levelGarbage[i].tag == "npc")
 					{
+						levelGarbage[i].position = new Vector3(npcPosition[randomNPCposition], 0.8f, totalDistance - NPCz);
 						levelGarbage[i].gameObject.SetActive(true);
 						levelGarbage[i].GetComponent<NPC>().enabled = true;
-						levelGarbage[i].position = new Vector3(npcPosition[randomNPCposition], 0.8f, totalDistance - NPCz);
 						levelGarbage.Remove(levelGarbage[i]);
 						itemSet = true;
 						break;

@@ -87,12 +87,7 @@ public class NPC : MonoBehaviour
 		animator = current.GetComponent<Animator>();
 		// Each new model gets its own Animator, so the reference is refreshed on every activation.
 		animator.runtimeAnimatorController = animatorController[charNumber];
-	}
-
-	private void Start()
-	{
-		// Start runs only once, so lane is the x of the first activation. After a Dodge it stays 0
-		// on later reuse.
+		// Each activation takes its lane from where Level placed it.
 		lane = transform.position.x;
 	}
 

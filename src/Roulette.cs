@@ -13,6 +13,10 @@ public class Roulette : MonoBehaviour {
 		statusDisplay = GetComponent<Text>();
 	}
 
+	void OnEnable(){
+		RefreshStatus();
+	}
+
 	public static bool CanRoll(){
 		return Bank.balance >= rollPrice;
 	}

@@ -23,7 +23,7 @@ public class Timer : MonoBehaviour {
 	public IEnumerator TimeCounter(){
 		while(multiplier > 0){
 			secondsCount += Time.deltaTime * multiplier;
-			timerDisplay.text = string.Format("{0:0}:{1:00}", Mathf.Floor(secondsCount / 60), secondsCount % 60);
+			timerDisplay.text = string.Format("{0:0}:{1:00}", Mathf.Floor(secondsCount / 60), Mathf.Floor(secondsCount % 60));
 			yield return 0;
 		}
 	}

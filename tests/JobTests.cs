@@ -100,19 +100,22 @@ public class JobTests
 		GameObject first = Engine.objects.First(g => g.name == "Track" && g.transform.position.z == 0);
 		play.Do("hit SectionEnd");
 		Assert.Equal(new[] { 30f, 60, 90, 120, 150 }, Sections());
-		GameObject rival = play.Find("Rival");
-		play.Do("hit Rival GarbageCollector");
+		GameObject rival = play.Find("Rival"), hurdle = play.Find("Hurdle");
+		play.Do("hit Rival GarbageCollector", "hit Hurdle GarbageCollector");
 		Assert.False(rival.activeSelf);
 		Assert.Contains(rival.transform, Level.manager.levelGarbage);
-		bool trackReused = false, rivalReused = false;
-		for(int i = 0; i < 30 && !(trackReused && rivalReused); i++)
+		Assert.Contains(hurdle.transform, Level.manager.levelGarbage);
+		bool trackReused = false, rivalReused = false, hurdleReused = false;
+		for(int i = 0; i < 30 && !(trackReused && rivalReused && hurdleReused); i++)
 		{
 			play.Do("hit SectionEnd");
 			trackReused |= first.activeSelf && first.transform.position.z > 150;
 			rivalReused |= rival.activeSelf && rival.transform.position.z > 150;
+			hurdleReused |= hurdle.activeSelf && hurdle.transform.position.z > 150;
 		}
 		Assert.True(trackReused);
 		Assert.True(rivalReused);
+		Assert.True(hurdleReused);
 	}
 
 	[Fact]
@@ -142,7 +145,7 @@ public class JobTests
 	public void Energy_drains_water_refills_it_and_empty_the_runner_falls()
 	{
 		Play play = Play.Run();
-		play.Do("wait 15");
+		play.Do("hit BarrierFront", "tap GetUpButton GetUp", "wait 15");
 		Assert.Equal("[energy] scale 0.50", play.Screen("HUD/Energy"));
 		play.Do("hit Water", "wait 23.5");
 		Assert.False(Player.controller.isDead);
@@ -162,6 +165,8 @@ public class JobTests
 		Play.Run().Do("hit BarrierFront");
 		Assert.Equal("fallBack", Player.controller.animator.lastTrigger);
 		Assert.Equal(-2.5f, Player.controller.rigidbody.velocity.z);
+		Play.Gameplay(() => PlayerPrefs.SetInt("newTutorial", 1), "--seed", "3").Do("tap Game StartGame", "hit Pond");
+		Assert.True(Player.controller.isDead);
 	}
 
 	[Fact]
@@ -179,6 +184,8 @@ public class JobTests
 		Assert.Contains("dialog: You have no extra lives", play.Do("tap GetUpButton GetUp"));
 		Assert.Contains("ad: video", play.Do("alert YES"));
 		Assert.False(Player.controller.isDead);
+		play.Do("wait 2", "hit ExtraLife", "hit HurdleTop", "wait 1");
+		Assert.Equal("\"4.0\"", play.Screen("GetUpButton/Countdown"));
 	}
 
 	[Fact]
@@ -242,7 +249,9 @@ public class JobTests
 				PlayerPrefs.SetInt("races", 1);
 				PlayerPrefs.SetInt("bank", bank);
 			});
-			play.Do("wait 15", "hit HurdleTop", "tap GetUpButton Skip", "wait 1.1", "tap FreeCoinsButton Watch");
+			play.Do("wait 15", "hit HurdleTop", "tap GetUpButton Skip", "wait 1.1");
+			Assert.Equal("\"" + (100 - bank) + " COINS TO GO!\"", play.Screen("GameOverPanel/RouletteButton"));
+			play.Do("tap FreeCoinsButton Watch");
 			Assert.Equal(bank == 69 ? "\"1 COINS TO GO!\"" : "\"ROULETTE TIME!\"", play.Screen("GameOverPanel/RouletteButton"));
 		}
 	}
@@ -250,8 +259,10 @@ public class JobTests
 	[Fact]
 	public void Pause_stops_the_game_and_resumes_after_a_countdown_without_counting_twice()
 	{
-		Play play = Play.Run();
-		play.Do("wait 2", "tap PauseButton PauseButton", "wait 5");
+		Play play = Play.Gameplay();
+		Assert.Contains("no button", play.Do("focus", "tap PauseButton PauseButton"));
+		Assert.Equal(1, Time.timeScale);
+		play.Do("tap Game StartGame", "wait 2", "tap PauseButton PauseButton", "wait 5");
 		Assert.Equal(0, Time.timeScale);
 		Assert.Equal("\"II\"", play.Screen("PausePanel/PauseCountdown"));
 		Assert.Equal("\"0:02\"", play.Screen("HUD/Timer"));
@@ -302,7 +313,8 @@ public class JobTests
 	[Fact]
 	public void Play_Games_signs_in_and_out_and_shows_the_boards_only_when_signed_in()
 	{
-		Play play = Play.Gameplay();
+		Play play = Play.Run();
+		play.Do("hit HurdleTop", "tap GetUpButton Skip", "wait 1.1");
 		Assert.Contains("dialog: SIGN IN FIRST!", play.Do("tap GameButton ShowLeaderboards"));
 		play.Do("alert Ok", "tap Options ShowOptions", "tap LoginGoogle SignPlayGames");
 		Assert.Equal("[red]", play.Screen("Options/LoginGoogle"));
@@ -324,10 +336,10 @@ public class JobTests
 		play.Do("tap MusicButton ChangeMusic");
 		Assert.Equal(1, PlayerPrefs.GetInt("music"));
 		Assert.Equal("[music off]", play.Screen("Options/MusicButton"));
-		Assert.DoesNotContain("scene:", play.Do("key Escape"));
-		Assert.False(play.Find("Options").activeSelf);
 		play.Do("tap ResetButton ResetAll");
 		Assert.Equal(0, PlayerPrefs.GetInt("races"));
+		Assert.DoesNotContain("scene:", play.Do("key Escape"));
+		Assert.False(play.Find("Options").activeSelf);
 	}
 
 	[Fact]

@@ -26,7 +26,7 @@ public class Play
 		Fresh(typeof(Game).Assembly);
 		Console.SetOut(output);
 		if(setup != null) setup();
-		host = new Host(args.Concat(new[] { "--seed", "7" }).ToArray());
+		host = new Host(new[] { "--seed", "7" }.Concat(args).ToArray());
 	}
 
 	/// <summary>A launch that has reached the gameplay scene.</summary>
@@ -87,9 +87,10 @@ public class Play
 		return line == null ? null : line.Substring(path.Length + 1).Trim();
 	}
 
+	/// <summary>The object a tap would reach, else a hidden one of that name.</summary>
 	public GameObject Find(string name)
 	{
-		return host.Find(name, true);
+		return host.Find(name, true) ?? Engine.objects.FirstOrDefault(g => g.name == name);
 	}
 
 	static void Fresh(Assembly assembly)

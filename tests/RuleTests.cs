@@ -25,6 +25,9 @@ public class RuleTests
 			LanguageDictionary.DetectLanguage();
 			Assert.Equal(language, LanguageDictionary.systemLanguage);
 			Assert.Empty(keys.Except(LanguageDictionary.stringList.Keys));
+			// A number goes before " HOURS" and after the roulette's prefix; Japanese needs no space there.
+			Assert.StartsWith(" ", LanguageDictionary.stringList[" HOURS"]);
+			Assert.True(language == SystemLanguage.Japanese || LanguageDictionary.stringList[""] == "" || LanguageDictionary.stringList[""].EndsWith(" "));
 		}
 		Application.systemLanguage = SystemLanguage.Russian;
 		LanguageDictionary.DetectLanguage();
@@ -54,7 +57,7 @@ public class RuleTests
 	}
 
 	[Fact]
-	public void Game_over_keeps_the_best_time_and_the_coin_total_in_four_keys_restarting_past_50000()
+	public void Game_over_keeps_the_best_time_in_whole_seconds_and_adds_each_run_once_to_the_coin_total_in_four_keys_restarting_past_50000()
 	{
 		foreach(int[] saved in new[] { new[] { 100, 101 }, new[] { 50001, 1 } })
 		{
@@ -68,6 +71,13 @@ public class RuleTests
 			Assert.Equal(2f, PlayerPrefs.GetFloat("lastTime"), 0);
 			int total = saved[1];
 			Assert.Equal(new[] { total * 17, total * 19, total * 16, total * 18 }, new[] { "randomUselessNumberOfDeath", "randomUselessNumberOfLife", "randomNumberChosenByDevil", "randomNumberChosenByGod" }.Select(PlayerPrefs.GetInt));
+			play.Do("wait 1.1", "key Escape", "tap Game StartGame");
+			Timer.secondsCount = 59.6f;
+			play.Do("wait 0.1");
+			Assert.Equal("\"0:59\"", play.Screen("HUD/Timer"));
+			play.Do("hit Coin", "hit HurdleTop", "tap GetUpButton Skip", "wait 1.1");
+			Assert.Equal(new[] { "\"0:59\"", "\"BEST: 0:59\"" }, new[] { play.Screen("GameOverPanel/FinalScore"), play.Screen("GameOverPanel/BestScore") });
+			Assert.Equal((total + 1) * 17, PlayerPrefs.GetInt("randomUselessNumberOfDeath"));
 		}
 	}
 
@@ -222,6 +232,24 @@ public class RuleTests
 		Assert.Equal("fall", model.lastTrigger);
 		Assert.False(rival.enabled);
 		Assert.True(rival.collider.enabled);
+	}
+
+	[Fact]
+	public void Rival_keeps_the_lane_Level_gives_it_when_reused_and_keeps_off_the_lane_its_section_lacks()
+	{
+		Play play = Play.Run();
+		for(int i = 0; i < 150; i++)
+		{
+			play.Do("hit Rival GarbageCollector", "hit SectionEnd");
+			GameObject section = Play.Sections().Last();
+			Transform rival = Engine.objects.Where(g => g.name == "Rival" && g.activeSelf).Select(g => g.transform).FirstOrDefault(t => t.position.z == section.transform.position.z - 14);
+			if(rival == null) continue;
+			float x = rival.position.x;
+			Assert.False((section.tag == "trackB" && x == 2) || (section.tag == "trackC" && x == -2));
+			if(i >= 40) continue;
+			play.Do("wait 0.5");
+			Assert.Equal(x, rival.position.x, 2);
+		}
 	}
 
 	[Fact]
