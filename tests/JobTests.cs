@@ -165,7 +165,7 @@ public class JobTests
 		Play.Run().Do("hit BarrierFront");
 		Assert.Equal("fallBack", Player.controller.animator.lastTrigger);
 		Assert.Equal(-2.5f, Player.controller.rigidbody.velocity.z);
-		Play.Gameplay(() => PlayerPrefs.SetInt("newTutorial", 1), "--seed", "3").Do("tap Game StartGame", "hit Pond");
+		Play.Run(null, "--seed", "3").Do("hit Pond");
 		Assert.True(Player.controller.isDead);
 	}
 

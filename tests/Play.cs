@@ -38,13 +38,13 @@ public class Play
 	}
 
 	/// <summary>A run in a course past the tutorial.</summary>
-	public static Play Run(Action setup = null)
+	public static Play Run(Action setup = null, params string[] args)
 	{
 		Play play = Gameplay(() =>
 		{
 			PlayerPrefs.SetInt("newTutorial", 1);
 			if(setup != null) setup();
-		});
+		}, args);
 		play.Do("tap Game StartGame");
 		return play;
 	}
