@@ -43,6 +43,7 @@ public class FreeCoinsButton : MonoBehaviour {
 					freeCoinsText.rectTransform.sizeDelta = new Vector2(130, 62);
 					gameObject.SetActive(true);
 					canWatch = true;
+					freeCoinsImage.enabled = true;
 				}
 				else{
 					if(remainingTimeForNotification > 0){
@@ -69,6 +70,7 @@ public class FreeCoinsButton : MonoBehaviour {
 	/// </summary>
 	void RemainingTime(){
 		freeCoinsImage.enabled = false;
+		canWatch = false;
 		if(remainingTimeForNotification < 60){
 			timeUnit = " SECONDS";
 		}

@@ -75,7 +75,7 @@ public class GetUpButton : MonoBehaviour {
 
 		//if not, end the game
 		} else {
-			Game.manager.GameOver();
+			Skip();
 		}
 
 

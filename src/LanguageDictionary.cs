@@ -527,7 +527,7 @@ public class LanguageDictionary: MonoBehaviour
 			stringList.Add (" SECONDS", " SEKUNDEN");
 			stringList.Add (" MINUTE", " MINUTE");
 			stringList.Add (" MINUTES", " MINUTEN");
-			stringList.Add (" HOUR", " STUNDEN");
+			stringList.Add (" HOUR", " STUNDE");
 			stringList.Add (" HOURS", " STUNDEN");
 			stringList.Add (" FOR GIFT!", " FUER EIN GESCHENK!");
 		}

@@ -108,8 +108,6 @@ public class NPC : MonoBehaviour
     //Solicita a animção de pulo baseado nos componentes do animator
 	public void Jump()
 	{
-		animator.SetTrigger("jump");
-
         //O corredor 19 alterna entre duas animações de pulo
 		if(charNumber != 19)
 		{

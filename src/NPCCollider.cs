@@ -11,7 +11,7 @@ public class NPCCollider : MonoBehaviour
 		npc = transform.parent.GetComponent<NPC>();
 	}
 
-	private void OnColliderEnter(Collision other)
+	private void OnCollisionEnter(Collision other)
 	{
 		int layer = other.gameObject.layer;
 		

@@ -150,42 +150,42 @@ public class PlayerCollider : MonoBehaviour {
 				if(layer == 16 || layer == 17){
 					Death(0, true);
 				}
-				if(layer == 20){
-					Audio.manager.PlayLevelUp();
-					Bank.manager.ChangeBalance(5);
-					Energy.manager.RecoverEnergy(3);
-					Level.manager.level += 1;
-					if(Game.chosenChar == 10){
-						Audio.manager.PlayMoedas();
-						Bank.manager.ChangeBalance(10);
-					}
-					obj.SetActive(false);
+			}
+			if(layer == 20){
+				Audio.manager.PlayLevelUp();
+				Bank.manager.ChangeBalance(5);
+				Energy.manager.RecoverEnergy(3);
+				Level.manager.level += 1;
+				if(Game.chosenChar == 10){
+					Audio.manager.PlayMoedas();
+					Bank.manager.ChangeBalance(10);
 				}
-				if(layer == 21){
-					Special.manager.StartSpecial(1);
-					if(Game.chosenChar == 10){
-						Bank.manager.ChangeBalance(2);
-					}
-					obj.SetActive(false);
-					Level.manager.AddToGarbage(other.transform);
+				obj.SetActive(false);
+			}
+			if(layer == 21){
+				Special.manager.StartSpecial(1);
+				if(Game.chosenChar == 10){
+					Bank.manager.ChangeBalance(2);
 				}
-				if(layer == 22){
-					Special.manager.StartSpecial(2);
-					if(Game.chosenChar == 10){
-						Bank.manager.ChangeBalance(2);
-					}
-					obj.SetActive(false);
-					Level.manager.AddToGarbage(other.transform);
+				obj.SetActive(false);
+				Level.manager.AddToGarbage(other.transform);
+			}
+			if(layer == 22){
+				Special.manager.StartSpecial(2);
+				if(Game.chosenChar == 10){
+					Bank.manager.ChangeBalance(2);
 				}
-				if(layer == 23){
-					// The life is written to prefs and to the counter separately, so both stay in
-					// step.
-					P31Prefs.setInt("life", P31Prefs.getInt("life") + 1);
-					Life.manager.ChangeLife(1);
-					Audio.manager.PlayWater();
-					obj.SetActive(false);
-					Level.manager.AddToGarbage(other.transform);
-				}
+				obj.SetActive(false);
+				Level.manager.AddToGarbage(other.transform);
+			}
+			if(layer == 23){
+				// The life is written to prefs and to the counter separately, so both stay in
+				// step.
+				P31Prefs.setInt("life", P31Prefs.getInt("life") + 1);
+				Life.manager.ChangeLife(1);
+				Audio.manager.PlayWater();
+				obj.SetActive(false);
+				Level.manager.AddToGarbage(other.transform);
 			}
 		}
 	}

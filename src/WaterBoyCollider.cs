@@ -11,10 +11,7 @@ public class WaterBoyCollider : MonoBehaviour {
 		npc = transform.parent.GetComponent<WaterBoy>();
 	}
 
-	/// <summary>
-	/// Named OnColliderEnter, so Unity does not call it as a collision message.
-	/// </summary>
-	void OnColliderEnter(Collision other){
+	void OnCollisionEnter(Collision other){
 		int layer = other.gameObject.layer;
 		if(layer == 8){
 			npc.Death(0);

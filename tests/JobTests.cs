@@ -139,6 +139,8 @@ public class JobTests
 		play.Do("hit Mushroom");
 		Assert.True(Special.manager.mushroom);
 		Assert.True(Player.controller.god);
+		play.Do("hit LevelUp");
+		Assert.Equal(2, Level.manager.level);
 	}
 
 	[Fact]

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -253,7 +254,7 @@ public class RuleTests
 	}
 
 	[Fact]
-	public void Get_up_without_lives_ends_the_run_on_giving_up_on_the_countdown_or_after_one_video()
+	public void Get_up_without_lives_ends_the_run_once_on_giving_up_on_the_countdown_without_a_video_or_after_one_video()
 	{
 		Play play = Play.NoLives();
 		play.Do("hit HurdleTop", "tap GetUpButton GetUp", "alert GIVE UP", "wait 1.1");
@@ -267,6 +268,12 @@ public class RuleTests
 		play.Do("hit HurdleTop", "tap GetUpButton GetUp", "alert YES", "wait 2", "hit HurdleTop", "wait 1.1");
 		Assert.False(play.Find("GetUpButton").activeSelf);
 		Assert.True(play.Find("GameOverPanel").activeSelf);
+		play = Play.NoLives();
+		play.Do("hit HurdleTop");
+		typeof(UnityEngine.Advertisements.Advertisement).GetField("initialized", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
+		play.Do("tap GetUpButton GetUp", "wait 6");
+		Assert.False(play.Find("GetUpButton").activeSelf);
+		Assert.Equal(2, PlayerPrefs.GetInt("races"));
 	}
 
 	[Fact]
