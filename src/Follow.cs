@@ -34,15 +34,15 @@ public class Follow : MonoBehaviour {
 		}
 
 		if (followX) {
-			transform.position = new Vector3((alvo).transform.position.x + distanceX, transform.position.y, transform.position.z);
+			transform.position = new Vector3(alvo.position.x + distanceX, transform.position.y, transform.position.z);
 		}
 
 		if (followY) {
-			transform.position = new Vector3(transform.position.x, (alvo).transform.position.y + distanceY, transform.position.z);
+			transform.position = new Vector3(transform.position.x, alvo.position.y + distanceY, transform.position.z);
 		}
 
 		if (followZ) {
-			transform.position = new Vector3(transform.position.x, transform.position.y, (alvo).transform.position.z + distanceZ);
+			transform.position = new Vector3(transform.position.x, transform.position.y, alvo.position.z + distanceZ);
 		}
 
 		if (lookAtXZ) {

@@ -142,7 +142,7 @@ public class Game : MonoBehaviour {
 	void CheckAchievements(){
 		int deadRate = PlayerPrefs.GetInt("randomUselessNumberOfDeath")/17;
 		PlayGameServices.submitScore("YOUR_LEADERBOARD_ID_LONGEST_TIME", (long)Timer.secondsCount, "");
-		PlayGameServices.submitScore("YOUR_LEADERBOARD_ID_MOST_DEATHS", (long)deadRate, "");
+		PlayGameServices.submitScore("YOUR_LEADERBOARD_ID_MOST_DEATHS", deadRate, "");
 		if(P31Prefs.getInt("tutorial") == 1){
 			PlayGameServices.unlockAchievement("YOUR_ACHIEVEMENT_ID_WAKE_UP", true);
 		}

@@ -24,15 +24,15 @@ public class IAPRetriever : MonoBehaviour {
 
 		/* In-App coins */
 		if (productID == "coins_pack01" || productID == "rr_coinspack01") {
-			P31Prefs.setInt("bank", c + (int)(5000));
+			P31Prefs.setInt("bank", c + 5000);
 		}
 
 		if (productID == "coins_pack02" || productID == "rr_coinspack02") {
-			P31Prefs.setInt("bank", c + (int)(12500));
+			P31Prefs.setInt("bank", c + 12500);
 		}
 
 		if (productID == "coins_pack03" || productID == "rr_coinspack03") {
-			P31Prefs.setInt("bank", c + (int)(50000));
+			P31Prefs.setInt("bank", c + 50000);
 		}
 
 		/* IAP no Ads */
