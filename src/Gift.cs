@@ -81,14 +81,14 @@ public class Gift : MonoBehaviour {
 	}
 
 	void ChangeExtraData() {
-		int t = P31Prefs.getInt("currentExtraData");
-        if (t == 0) {
+		int currentExtraData = P31Prefs.getInt("currentExtraData");
+        if (currentExtraData == 0) {
 			P31Prefs.setInt("currentExtraData", 1);
 		} else {
 			P31Prefs.setInt("currentExtraData", 0);
 		}
-        t = P31Prefs.getInt("currentExtraData");
-        extraData = t.ToString ();
+        currentExtraData = P31Prefs.getInt("currentExtraData");
+        extraData = currentExtraData.ToString ();
 	}
 
 	void ShowGiftButton() {
@@ -146,8 +146,8 @@ public class Gift : MonoBehaviour {
 
 
 	void notificationReceivedEvent( string extraData ) {
-		int t = P31Prefs.getInt("currentExtraData");
-		if (extraData == t.ToString()) {
+		int currentExtraData = P31Prefs.getInt("currentExtraData");
+		if (extraData == currentExtraData.ToString()) {
 			PlayerPrefs.SetInt("pending", 1);
 			ShowGiftButton();
 		}

@@ -19,25 +19,25 @@ public class IAPRetriever : MonoBehaviour {
 	public static void RetrieveProduct(string productID) {
 
 		//game items that have similar name on android and ios
-		int c = P31Prefs.getInt("bank");
-		int l = P31Prefs.getInt("life");
+		int coins = P31Prefs.getInt("bank");
+		int lives = P31Prefs.getInt("life");
 
 		/* In-App coins */
 		if (productID == "coins_pack01" || productID == "rr_coinspack01") {
-			P31Prefs.setInt("bank", c + 5000);
+			P31Prefs.setInt("bank", coins + 5000);
 		}
 
 		if (productID == "coins_pack02" || productID == "rr_coinspack02") {
-			P31Prefs.setInt("bank", c + 12500);
+			P31Prefs.setInt("bank", coins + 12500);
 		}
 
 		if (productID == "coins_pack03" || productID == "rr_coinspack03") {
-			P31Prefs.setInt("bank", c + 50000);
+			P31Prefs.setInt("bank", coins + 50000);
 		}
 
 		/* IAP no Ads */
 		if (productID == "life_pack01") {
-			P31Prefs.setInt("life", l + 3);
+			P31Prefs.setInt("life", lives + 3);
 		}
 		P31Prefs.setInt("remove_ads", 1);
 
