@@ -15,7 +15,7 @@ public class Game : MonoBehaviour {
 	/// <summary>
 	/// Holds one slot per name in charNames; a value of 1 means unlocked.
 	/// </summary>
-	public static int[] charLocks = new int[34];
+	public static int[] charLocks = new int[charNames.Length];
 	public static List<int> alreadyUnlocked = new List<int>();
 	public Text finalScore, bestScore;
 	public GameObject gameOverBank;

@@ -370,8 +370,7 @@ public class Level : MonoBehaviour
 			newtree.localPosition = new Vector3(Random.Range(-6, -16), 0, Random.Range(-12, 12));
 			// The z scale copies the previous x scale, not the new random one.
 			newtree.localScale = new Vector3(Random.Range(0.75f, 1), Random.Range(0.75f, 1.25f), newtree.localScale.x);
-			int _rotation = Random.Range(0,3);
-			newtree.localRotation = Quaternion.Euler(0, plantRotations[_rotation] , 0);
+			newtree.localRotation = Quaternion.Euler(0, plantRotations[Random.Range(0,3)] , 0);
 		}
 		
 		for(int i = 0; i < treeQuantity; i++)
@@ -380,8 +379,7 @@ public class Level : MonoBehaviour
 			newtree.parent = newTrack;
 			newtree.localPosition = new Vector3(Random.Range(6, 16), 0, Random.Range(-12, 12));
 			newtree.localScale = new Vector3(Random.Range(0.75f, 1), Random.Range(0.75f, 1.25f), newtree.localScale.x);
-			int _rotation = Random.Range(0,3);
-			newtree.localRotation = Quaternion.Euler(0, plantRotations[_rotation] , 0);
+			newtree.localRotation = Quaternion.Euler(0, plantRotations[Random.Range(0,3)] , 0);
 		}
 
 		int bushQuantity = Random.Range(0,3);
